@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+using EvreTix.BLL;
+
+using EvreTix.Common;
+
+
+public class manage_CallStat_StatVisitorReport : System.Web.UI.Page
+{
+    protected GridView GridView1;
+    protected Label Allnum;
+    protected Label Toppage;
+    protected Label Nextpage;
+    protected Label Downpage;
+    protected Label Endpage;
+    protected Label Nowpage;
+    protected Label PageSize;
+    protected Label pagess;
+    protected DropDownList DropDownList1;
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        B_Admin badmin = new B_Admin();
+        badmin.CheckIsLogin();//验证是否登录.
+        B_CallNote cb = new B_CallNote();
+        System.Data.DataTable dt = cb.Select_All();
+
+        int intCurrentpage;
+        if (Request.Form["DropDownList1"] != null)
+        {
+            intCurrentpage = Convert.ToInt32(Request.Form["DropDownList1"]);
+        }
+        else
+        {
+            intCurrentpage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+        }
+        if (intCurrentpage <= 0)
+            intCurrentpage = 1;
+        System.Web.UI.WebControls.PagedDataSource Pds1 = new System.Web.UI.WebControls.PagedDataSource();
+        Pds1.DataSource = dt.DefaultView;
+        Pds1.AllowPaging = true;
+        Pds1.PageSize = 20;
+        Pds1.CurrentPageIndex = (intCurrentpage - 1);
+        GridView1.DataSource = Pds1;
+        GridView1.DataBind();
+        Allnum.Text = dt.DefaultView.Count.ToString();
+        int intPageCount = Pds1.PageCount;
+        int intPrev = intCurrentpage - 1;
+        int intNext = intCurrentpage + 1;
+        int intDown = intPageCount;
+        if (intPageCount > intCurrentpage)
+        {
+            Downpage.Enabled = true;
+        }
+        else
+        {
+            intNext = intPageCount;
+            Downpage.Enabled = false;
+        }
+        if (intPrev <= 0)
+        {
+            intPrev = 0;
+            Nextpage.Enabled = false;
+        }
+        else
+        {
+            Nextpage.Enabled = true;
+        }
+        Toppage.Text = "<a href=?Currentpage=0>首页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + intPrev.ToString() + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + intNext.ToString() + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + intDown.ToString() + ">尾页</a>";
+        Nowpage.Text = intCurrentpage.ToString();
+        PageSize.Text = intPageCount.ToString();
+        pagess.Text = Pds1.PageSize.ToString();
+
+        for (int i = 1; i <= intPageCount; i++)
+        {
+            DropDownList1.Items.Add(i.ToString());
+        }
+
+    }
+
+    public string GetIP(string ip)
+    {
+        B_IPScaner ips = new B_IPScaner();
+        return ips.IPLocation(ip);
+    }
+
+}
