@@ -70,6 +70,7 @@ for page in StatInfoListReport.aspx StatTimeReport.aspx StatVisitorReport.aspx; 
 done
 login="manage/Login.aspx?ReturnUrl=%2fmanage%2fCallStat%2fStatTimeReport.aspx%3fw%3dday"
 has "密码错误留在登录页" "用户名或密码错误" "$(post "$login" TxtUserName=admin TxtPassword=wrong BtnLogin=登录)"
+has "直接登录转到概况页" "Location: /manage/CallStat/StatInfoListReport.aspx" "$(post manage/Login.aspx TxtUserName=admin TxtPassword=admin888 BtnLogin=登录)"
 has "登录后回到原页面" "Location: /manage/CallStat/StatTimeReport.aspx?w=day" "$(post "$login" TxtUserName=admin TxtPassword=admin888 BtnLogin=登录)"
 
 # 统计概况

@@ -18,7 +18,16 @@ public class manage_Login : System.Web.UI.Page
     {
         if (FormsAuthentication.Authenticate(TxtUserName.Text, TxtPassword.Text))
         {
-            FormsAuthentication.RedirectFromLoginPage(TxtUserName.Text, false);//回到登录前的页面
+            if (Request.QueryString["ReturnUrl"] == null)
+            {
+                //Mono 的 RedirectFromLoginPage 不用 defaultUrl,没有 ReturnUrl 时转到默认页
+                FormsAuthentication.SetAuthCookie(TxtUserName.Text, false);
+                Response.Redirect(FormsAuthentication.DefaultUrl);
+            }
+            else
+            {
+                FormsAuthentication.RedirectFromLoginPage(TxtUserName.Text, false);//回到登录前的页面
+            }
         }
         else
         {
