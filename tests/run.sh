@@ -15,7 +15,8 @@ sed -i "s/8080/$HTTP/; s/9000/$FCGI/" "$tmp/nginx.conf"
 # 数据:今天 3 条(10 点两条,节点 1、2 各一;15 点一条),昨天 1 条,
 # 2020 年某月(不是本月和上月)21 条;IP 三个。
 today=$(date +%F)
-old=$(printf '2020-%02d-15' $(( ($(date +%-m) + 5) % 12 + 1 )))
+oldmonth=$(( ($(date +%-m) + 5) % 12 + 1 ))
+old=$(printf '2020-%02d-15' $oldmonth)
 sqlite3 "$tmp/src/App_Data/EvreTix.db" < src/App_Data/EvreTix.sql
 sqlite3 "$tmp/src/App_Data/EvreTix.db" <<EOF
 INSERT INTO CallNode VALUES(1, '首页'), (2, '新闻');
@@ -91,7 +92,7 @@ row "月报表" "w=month" "$(date +%Y年%-m月%-d日)" 3 $pct
 [ "$(date +%w)" != 0 ] && pct=75 || pct=100
 weekdays=(星期日 星期一 星期二 星期三 星期四 星期五 星期六)
 row "周报表" "w=week" "${weekdays[$(date +%w)]}" 3 $pct
-row "全部年报表" "w=year&type=all" "$((10#${old:5:2}))月" 21 84
+row "全部年报表" "w=year&type=all" "${oldmonth}月" 21 84
 row "单个节点" "w=day&NID=2" "10:00:00-10:59:59" 1 100
 has "选择节点" "Location: /manage/CallStat/StatTimeReport.aspx?w=day&NID=2" "$(post "manage/CallStat/StatTimeReport.aspx?w=day" __EVENTTARGET=DropDownList1 DropDownList1=2)"
 
