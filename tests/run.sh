@@ -105,5 +105,11 @@ has "未知 IP" "<td>203.0.113.9</td><td>未知地址</td>" "$page"
 has "列表第二页 5 行" [5] "$(rows "$(get "manage/CallStat/StatVisitorReport.aspx?CurrentPage=2")")"
 has "下拉转到第二页" [5] "$(rows "$(post manage/CallStat/StatVisitorReport.aspx __EVENTTARGET=DropDownList1 DropDownList1=2)")"
 
+# 周报表的每行只数本周:本月另一周同一星期的一条不算
+other=$(date -d '-7 days' +%F)
+[ "${other:0:7}" = "${today:0:7}" ] || other=$(date -d '+7 days' +%F)
+sqlite3 "$tmp/src/App_Data/EvreTix.db" "INSERT INTO CallNote(C_Nid, IP, CallTime) VALUES(1, '192.168.1.5', '$other 11:00:00')"
+row "周报表只数本周" "w=week" "${weekdays[$(date +%w)]}" 3 $pct
+
 echo "$pass passed, $fail failed"
 [ "$fail" = 0 ]

@@ -291,13 +291,19 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
             int xingqi = i + 1;
 
             DataTable dt = null;//普通的week
+            string y = year, m = month, d = null;//本周时为本周这一天的日期
+            if (day != null)
+            {
+                DateTime date = new DateTime(DataConverter.CLng(year), DataConverter.CLng(month), DataConverter.CLng(day)).AddDays(i - (int)Enum.Parse(typeof(DayOfWeek), week));
+                y = date.Year + ""; m = date.Month + ""; d = date.Day + "";
+            }
             if (HiddenCNID.Value == "0")
             {
-                dt = cn.Select_Where(year, month, xingqi + "", null, null, null);
+                dt = cn.Select_Where(y, m, xingqi + "", d, null, null);
             }
             else
             {
-                dt = cn.Select_Where(year, month, xingqi + "", null, null, HiddenCNID.Value);
+                dt = cn.Select_Where(y, m, xingqi + "", d, null, HiddenCNID.Value);
             }
             if (dt.Rows.Count > 0)
             {
