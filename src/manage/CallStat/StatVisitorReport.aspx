@@ -21,11 +21,11 @@
         <p>
             共 <asp:Label ID="Allnum" runat="server" /> 条记录
             <asp:Label ID="Toppage" runat="server" />
+            <asp:Label ID="Prevpage" runat="server" />
             <asp:Label ID="Nextpage" runat="server" />
-            <asp:Label ID="Downpage" runat="server" />
             <asp:Label ID="Endpage" runat="server" />
-            第 <asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageSize" runat="server" /> 页
-            每页 <asp:Label ID="pagess" runat="server" /> 条
+            第 <asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageCount" runat="server" /> 页
+            每页 <asp:Label ID="PageSize" runat="server" /> 条
             转到 <asp:DropDownList ID="DropDownList1" runat="server" AutoPostBack="true" EnableViewState="false"></asp:DropDownList> 页
         </p>
     </form>

@@ -17,12 +17,12 @@ public class manage_CallStat_StatVisitorReport : System.Web.UI.Page
     protected GridView GridView1;
     protected Label Allnum;
     protected Label Toppage;
+    protected Label Prevpage;
     protected Label Nextpage;
-    protected Label Downpage;
     protected Label Endpage;
     protected Label Nowpage;
+    protected Label PageCount;
     protected Label PageSize;
-    protected Label pagess;
     protected DropDownList DropDownList1;
     protected HtmlForm form1;
 
@@ -55,32 +55,32 @@ public class manage_CallStat_StatVisitorReport : System.Web.UI.Page
         int intPageCount = Pds1.PageCount;
         int intPrev = intCurrentpage - 1;
         int intNext = intCurrentpage + 1;
-        int intDown = intPageCount;
+        int intLast = intPageCount;
         if (intPageCount > intCurrentpage)
         {
-            Downpage.Enabled = true;
+            Nextpage.Enabled = true;
         }
         else
         {
             intNext = intPageCount;
-            Downpage.Enabled = false;
+            Nextpage.Enabled = false;
         }
         if (intPrev <= 0)
         {
             intPrev = 0;
-            Nextpage.Enabled = false;
+            Prevpage.Enabled = false;
         }
         else
         {
-            Nextpage.Enabled = true;
+            Prevpage.Enabled = true;
         }
         Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + intPrev.ToString() + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + intNext.ToString() + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + intDown.ToString() + ">尾页</a>";
+        Prevpage.Text = "<a href=?Currentpage=" + intPrev.ToString() + ">上一页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + intNext.ToString() + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + intLast.ToString() + ">尾页</a>";
         Nowpage.Text = intCurrentpage.ToString();
-        PageSize.Text = intPageCount.ToString();
-        pagess.Text = Pds1.PageSize.ToString();
+        PageCount.Text = intPageCount.ToString();
+        PageSize.Text = Pds1.PageSize.ToString();
 
         for (int i = 1; i <= intPageCount; i++)
         {
