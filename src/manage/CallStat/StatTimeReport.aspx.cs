@@ -35,19 +35,19 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
         }
         ba.CheckIsLogin();//验证是否登录
         string type = "";
-        HiddenCNID.Value = string.IsNullOrEmpty(Request.QueryString["NID"]) ? "0" : Request.QueryString["NID"].ToString();
+        HiddenCNID.Value = string.IsNullOrEmpty(Request.QueryString["NID"]) ? "0" : Request.QueryString["NID"];
         if (!IsPostBack)
         {
             DropDownList1.SelectedValue = HiddenCNID.Value;
         }
-        Hiddentype.Value = string.IsNullOrEmpty(Request.QueryString["type"]) ? "0" : Request.QueryString["type"].ToString();
-        Hiddenw.Value = string.IsNullOrEmpty(Request.QueryString["w"]) ? "0" : Request.QueryString["w"].ToString();
+        Hiddentype.Value = string.IsNullOrEmpty(Request.QueryString["type"]) ? "0" : Request.QueryString["type"];
+        Hiddenw.Value = string.IsNullOrEmpty(Request.QueryString["w"]) ? "0" : Request.QueryString["w"];
         if (Request.QueryString["type"] != null)
-            type = Request.QueryString["type"].ToString();
+            type = Request.QueryString["type"];
 
         if (Request.QueryString["w"] != null)
         {
-            switch (Request.QueryString["w"].ToString())
+            switch (Request.QueryString["w"])
             {
                 case "year":
                     if (type != "")
@@ -58,8 +58,7 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
                     else
                     {
                         PageName = "年报表 >> " + DateTime.Now.Year + "年访问统计分析";
-                        int year = DateTime.Now.Year;
-                        ShowYearTable(year.ToString() + "");
+                        ShowYearTable(DateTime.Now.Year + "");
                     }
                     break;
                 case "month":
@@ -71,10 +70,7 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
                     else
                     {
                         PageName = "月报表 >> " + DateTime.Now.Year + "-" + DateTime.Now.Month + "月访问统计分析";
-                        int year = DateTime.Now.Year;
-                        string year1 = year.ToString() + "";
-                        int month = DateTime.Now.Month;
-                        ShowMonthTable(year1, month.ToString() + "");
+                        ShowMonthTable(DateTime.Now.Year + "", DateTime.Now.Month + "");
                     }
                     break;
                 case "week":
@@ -86,13 +82,7 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
                     else
                     {
                         PageName = "周报表 >> 本周访问统计分析";
-                        int year = DateTime.Now.Year;
-                        string year1 = year.ToString() + "";
-                        int month = DateTime.Now.Month;
-                        string month1 = month.ToString() + "";
-                        string week = DateTime.Now.DayOfWeek.ToString() + "";
-                        int day = DateTime.Now.Day;
-                        ShowWeekTable(year1, month1, week, day.ToString() + "");
+                        ShowWeekTable(DateTime.Now.Year + "", DateTime.Now.Month + "", DateTime.Now.DayOfWeek + "", DateTime.Now.Day + "");
                     }
                     break;
                 case "day":
@@ -131,7 +121,7 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
 
             if (x != 0 && count != 0)
             {
-                p = 100.0 * ((double)x / (double)count);
+                p = 100.0 * ((double)x / count);
                 p = Math.Round(p, 2);
             }
             outstr = "<tr class=\"tdbg\"><td class=\"tdbgleft\">" + str + "</td><td>" + x.ToString() + "</td><td class=\"tdbgleft\">" + p + "%</td><td><table width=\"" + p + "%\"><tr><td style=\" background-color:Red; height:15px \" ></td></tr></table></td></tr>";
@@ -178,7 +168,7 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
         for (int i = 0; i < number.Length; i++)
         {
             int month = i + 1;
-            System.Data.DataTable dt = null;
+            DataTable dt = null;
             if (HiddenCNID.Value == "0")
             {
                 dt = cn.Select_Where(year, month + "", null, null, null, null);
@@ -249,9 +239,9 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
             }
             int a = DataConverter.CLng(dt.Rows[0][0]);
             if (year != null && month != null)
-                OutPut = OutPut + ShowTD(year + "年" + month + "月" + (day) + "日", a, sum);
+                OutPut = OutPut + ShowTD(year + "年" + month + "月" + day + "日", a, sum);
             else
-                OutPut = OutPut + ShowTD((day) + "日", a, sum);
+                OutPut = OutPut + ShowTD(day + "日", a, sum);
 
         }
         Label1.Text = OutPut + "</table>";
@@ -347,7 +337,7 @@ public class manage_CallStat_StatTimeReport : System.Web.UI.Page
                         "<tr class=\"spacingtitle\"><td style=\"width: 20%\"  align=\"center\" >小时</td><td style=\"width: 20%\" align=\"center\" >访问人数</td><td style=\"width: 20%\" align=\"center\" >百分比</td><td align=\"center\" >图例</td></tr>";
         for (int i = 0; i < number.Length; i++)
         {
-            System.Data.DataTable dt = null;
+            DataTable dt = null;
             if (HiddenCNID.Value == "0")
             {
                 dt = cn.Select_Where(year, month, null, day, i + "", null);

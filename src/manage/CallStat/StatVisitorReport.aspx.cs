@@ -31,7 +31,7 @@ public class manage_CallStat_StatVisitorReport : System.Web.UI.Page
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();//验证是否登录.
         B_CallNote cb = new B_CallNote();
-        System.Data.DataTable dt = cb.Select_All();
+        DataTable dt = cb.Select_All();
 
         int intCurrentpage;
         if (Request.Form["DropDownList1"] != null)
@@ -44,7 +44,7 @@ public class manage_CallStat_StatVisitorReport : System.Web.UI.Page
         }
         if (intCurrentpage <= 0)
             intCurrentpage = 1;
-        System.Web.UI.WebControls.PagedDataSource Pds1 = new System.Web.UI.WebControls.PagedDataSource();
+        PagedDataSource Pds1 = new PagedDataSource();
         Pds1.DataSource = dt.DefaultView;
         Pds1.AllowPaging = true;
         Pds1.PageSize = 20;
